@@ -244,14 +244,14 @@ internal partial class Module1
         return target;
     }
 
-    internal static unsafe void ReleaseRefCountAl(OVR.CursorPosition* obj)
+    internal static unsafe void ReleaseRefCount(OVR.CursorPosition* obj)
     {
         // The cast relies on the object beginning with its RefCountImplCore part. The same holds
         // for the other ReleaseRefCount wrappers.
         ReleaseRefCount((OVR.RefCountImplCore*)obj);
     }
 
-    internal static unsafe void ReleaseRefCountAm(OVR.ViewerCursor* obj)
+    internal static unsafe void ReleaseRefCount(OVR.ViewerCursor* obj)
     {
         ReleaseRefCount((OVR.RefCountImplCore*)obj);
     }
@@ -276,12 +276,12 @@ internal partial class Module1
         return handle;
     }
 
-    internal static unsafe void CloseDeviceHandleAt(OVR.NativeBlock16D* handle)
+    internal static unsafe void CloseDeviceHandle(OVR.NativeBlock16D* handle)
     {
         CloseDeviceHandle((OVR.DeviceHandle*)handle);
     }
 
-    internal static unsafe void CloseDeviceHandleAu(OVR.NativeBlock16C* handle)
+    internal static unsafe void CloseDeviceHandle(OVR.NativeBlock16C* handle)
     {
         CloseDeviceHandle((OVR.DeviceHandle*)handle);
     }
@@ -296,17 +296,17 @@ internal partial class Module1
         return (RiftDotNet.x64.MessageHandlerImpl)(gcHandle.Target);
     }
 
-    internal static unsafe OVR.NativeInt4D* IdentityBm(OVR.NativeInt4D* value)
+    internal static unsafe OVR.NativeInt4D* Identity(OVR.NativeInt4D* value)
     {
         return value;
     }
 
-    internal static unsafe OVR.NativeInt4C* IdentityBn(OVR.NativeInt4C* value)
+    internal static unsafe OVR.NativeInt4C* Identity(OVR.NativeInt4C* value)
     {
         return value;
     }
 
-    internal static unsafe void CloseDeviceHandleM(OVR.NativeBlock16B* handle)
+    internal static unsafe void CloseDeviceHandle(OVR.NativeBlock16B* handle)
     {
         CloseDeviceHandle((OVR.DeviceHandle*)handle);
     }
@@ -726,14 +726,14 @@ internal partial class Module1
         // The support block's handle carries the current failure message. It must be allocated
         // before SetManagedHandleMessage, which throws on a zero handle, and released with
         // DestroyLanguageSupport.
-        AllocManagedHandleFb((NativeBlock8A*)support);
+        AllocManagedHandle((NativeBlock8A*)support);
         return support;
     }
 
     [System.Security.SecurityCritical]
     internal static unsafe void DestroyLanguageSupport(CrtImplementationDetails.LanguageSupport* support)
     {
-        FreeManagedHandleFb((NativeBlock8A*)support);
+        FreeManagedHandle((NativeBlock8A*)support);
     }
 
     [System.Security.SecurityCritical]
@@ -785,11 +785,11 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same handle scheme as AllocManagedHandle, but the target here is the failure message string.
+    /// Same handle scheme as the NativeBlock8B overload, but the target here is the failure message.
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal static unsafe NativeBlock8A* AllocManagedHandleFb(NativeBlock8A* handle)
+    internal static unsafe NativeBlock8A* AllocManagedHandle(NativeBlock8A* handle)
     {
         *(long*)handle = (long)System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(null));
         return handle;
@@ -797,7 +797,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe void FreeManagedHandleFb(NativeBlock8A* handle)
+    internal static unsafe void FreeManagedHandle(NativeBlock8A* handle)
     {
         // Zeroing after Free makes any later message lookup through this block throw rather than
         // use a freed handle.

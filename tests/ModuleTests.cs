@@ -188,10 +188,10 @@ public unsafe class ModuleTests
         Module1.FreeManagedHandle(block);
         Assert.Throws<InvalidOperationException>(() => Module1.GetManagedMessageHandler(block));
 
-        NativeBlock8A* message = Module1.AllocManagedHandleFb((NativeBlock8A*)block);
+        NativeBlock8A* message = Module1.AllocManagedHandle((NativeBlock8A*)block);
         Module1.SetManagedHandleMessage(message, "failed");
         Assert.Equal("failed", Module1.GetManagedHandleMessage(message));
-        Module1.FreeManagedHandleFb(message);
+        Module1.FreeManagedHandle(message);
         Assert.Throws<InvalidOperationException>(() => Module1.GetManagedHandleMessage(message));
         NativeMemory.Free(block);
     }

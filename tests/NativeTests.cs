@@ -111,7 +111,7 @@ public unsafe class NativeTests
         Assert.Equal(2, record[2]);
         Assert.True(allocated - AllocatedBytes() < Large / 2);
         // A cleared handle is left alone.
-        Module1.CloseDeviceHandleM((OVR.NativeBlock16B*)handle);
+        Module1.CloseDeviceHandle((OVR.NativeBlock16B*)handle);
         Assert.Equal(2, record[2]);
 
         Module1.ReleaseRefCountImpl((OVR.RefCountImpl*)record);
