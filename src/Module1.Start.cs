@@ -24,7 +24,7 @@ internal partial class Module1
     internal static bool initializedPerProcess;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static bool uninitialized;
+    internal static bool entered;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static __enative_startup_state __native_startup_state;
@@ -73,7 +73,7 @@ internal partial class Module1
         if (System.AppDomain.CurrentDomain.IsDefaultAppDomain())
         {
             // The default domain is entered, so its teardown will be needed.
-            uninitialized = true;
+            entered = true;
             SetManagedHandleMessage((NativeBlock8A*)support, "The C++ module failed to load during native initialization.\n");
             __security_init_cookie();
             initializedNative = true;
@@ -88,9 +88,9 @@ internal partial class Module1
             _initatexit_m();
             initializedPerProcess = true;
         }
-        else if (ShouldRunExitCallbacks())
+        else if (NeedsInitialization())
         {
-            ThrowAppDomainInitFailure(support);
+            InitializeDefaultAppDomain(support);
         }
         SetManagedHandleMessage((NativeBlock8A*)support, "The C++ module failed to load during appdomain initialization.\n");
         ResetUnloadFlag();
@@ -114,7 +114,7 @@ internal partial class Module1
     [System.Security.SecurityCritical]
     internal static unsafe void UninitializeDefaultDomain()
     {
-        if (IsUninitialized())
+        if (NeedsUninitialization())
         {
             OnProcessExit(null);
         }

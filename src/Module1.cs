@@ -577,7 +577,7 @@ internal partial class Module1
 
     [System.Security.SecuritySafeCritical]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool ShouldRunExitCallbacks()
+    internal static bool NeedsInitialization()
     {
         // && binds tighter than ||. The result is true either when the per-process part exists but
         // is not initialized, or when the native part exists, is not initialized, and native
@@ -586,9 +586,9 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool IsUninitialized()
+    internal static bool NeedsUninitialization()
     {
-        return uninitialized;
+        return entered;
     }
 
     internal static void ResetUnloadFlag()
@@ -629,7 +629,7 @@ internal partial class Module1
     }
 
     [System.Security.SecurityCritical]
-    internal static unsafe void ThrowAppDomainInitFailure(CrtImplementationDetails.LanguageSupport* support)
+    internal static unsafe void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport* support)
     {
         // The message is set before the step, so a failure inside it is reported with this text.
         SetManagedHandleMessage((NativeBlock8A*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
