@@ -318,9 +318,9 @@ internal partial class Module1
 
     internal static unsafe RiftDotNet.IMessage CreateMessage(RiftDotNet.x64.MessageHandler* handler, OVR.Message* message)
     {
-        // The first 4 bytes of every native message hold its type tag, read before any cast to a
-        // specific message layout.
-        int type = *(int*)message;
+        // Every native message begins with its type tag, read before any cast to a specific
+        // message layout.
+        int type = message->Type;
         switch (type)
         {
             case (int)OVR.MessageType.LatencyTestSamples:
@@ -413,7 +413,6 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* @new(ulong n, void* ptr)
     {
-        // Placement 
         return ptr;
     }
 
@@ -944,9 +943,8 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe int _initatexit_m()
     {
-        bool expected = true;
         int result = 0;
-        if (EnsureStoredValue() == expected)
+        if (EnsureStoredValue())
         {
             // 256 bytes hold 32 eight-byte function pointers, which is the size recorded below.
             // AllocHGlobal throws OutOfMemoryException on failure instead of returning zero.
@@ -965,10 +963,9 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe int _initatexit_app_domain()
     {
-        bool expected = true;
         // The list is set up only when the lock object exists, but the result below is 1 in both
         // cases.
-        if (EnsureStoredValue() == expected)
+        if (EnsureStoredValue())
         {
             // Same layout as the per-process list: 256 bytes for 32 encoded eight-byte entries.
             System.IntPtr memory = System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
