@@ -1,6 +1,5 @@
 /* Stand-in for the head-mounted-display SDK's native library (LibOVR): only the reference
    counting and device-handle closing that Module1 calls. Built by Stubs.targets into LibOVR.so. */
-#include <stdint.h>
 #include <stdlib.h>
 
 typedef struct {
