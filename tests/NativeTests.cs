@@ -17,7 +17,11 @@ public unsafe class NativeTests
     // what other threads allocate meanwhile.
     private const int Large = 1 << 20;
 
-    private static long AllocatedBytes() => (long)(MallocStatistics().Uordblks + MallocStatistics().Hblkhd);
+    private static long AllocatedBytes()
+    {
+        MallocInfo info = MallocStatistics();
+        return (long)(info.Uordblks + info.Hblkhd);
+    }
 
     private static OVR.Color Color(byte r, byte g, byte b, byte a) => new OVR.Color { R = r, G = g, B = b, A = a };
 
